@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// the dropship's energy sphere
+[System.Serializable]
+public class DropShipSphereLogic : MonoBehaviour
+{
+}
