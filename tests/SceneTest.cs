@@ -1,0 +1,30 @@
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts on an empty stand-in scene; objects are built as a scene would hold them.</summary>
+public abstract class SceneTest
+{
+	protected SceneTest() { Host.Reset(); }
+
+	protected static T Add<T>(string name, string tag = "Untagged") where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.tag = tag;
+		return go.AddComponent<T>();
+	}
+
+	protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f)
+	{
+		Assert.True((expected - actual).magnitude <= tolerance, "expected " + expected + ", got " + actual);
+	}
+
+	protected static Game NewGame(int difficulty = 2)
+	{
+		Game game = Add<Game>("Game");
+		game.pprefsGameDifficulty = difficulty;
+		return game;
+	}
+}
