@@ -102,7 +102,7 @@ namespace StandIn
 			foreach (MonoBehaviour b in Live()) Send(b, "LateUpdate");
 			RenderCameras();
 			BeginGui();
-			foreach (MonoBehaviour b in Live()) Send(b, "OnGUI");
+			foreach (MonoBehaviour b in Live()) { GUI.changed = false; Send(b, "OnGUI"); }
 			EndGui();
 			Input.EndFrame();
 			while (doomed.Count > 0)
