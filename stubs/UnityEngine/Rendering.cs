@@ -2,6 +2,7 @@
 // movies, particles, meshes, gizmos). No pixels are drawn; the values the scripts set are kept.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using StandIn;
 
 namespace UnityEngine
@@ -31,14 +32,44 @@ namespace UnityEngine
 		public Material material = new Material();
 	}
 
+	/// <summary>A perspective camera over Screen's size, looking along its transform's +Z.</summary>
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
-		public static Camera main { get { return null; } }
-		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-		public Vector3 WorldToViewportPoint(Vector3 position) { return position; }
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, Vector3.forward); }
+
+		/// <summary>The enabled camera tagged MainCamera.</summary>
+		public static Camera main
+		{
+			get { return Host.SceneObjects().Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled); }
+		}
+
+		float TanHalf { get { return (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); } }
+		float Aspect { get { return (float)Screen.width / Screen.height; } }
+
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+			float x = p.x / (p.z * TanHalf * Aspect), y = p.y / (p.z * TanHalf);
+			return new Vector3((x + 1) / 2 * Screen.width, (y + 1) / 2 * Screen.height, p.z);
+		}
+
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			float x = (position.x / Screen.width * 2 - 1) * position.z * TanHalf * Aspect;
+			float y = (position.y / Screen.height * 2 - 1) * position.z * TanHalf;
+			return transform.position + transform.rotation * new Vector3(x, y, position.z);
+		}
+
+		public Vector3 WorldToViewportPoint(Vector3 position)
+		{
+			Vector3 p = WorldToScreenPoint(position);
+			return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
+		}
+
+		public Ray ScreenPointToRay(Vector3 position)
+		{
+			return new Ray(transform.position, ScreenToWorldPoint(new Vector3(position.x, position.y, 1)) - transform.position);
+		}
 	}
 
 	public enum LightShadows { None, Hard, Soft }
@@ -74,4 +105,17 @@ namespace UnityEngine
 	public class MeshFilter : Component { public Mesh mesh; }
 
 	public static class Gizmos { public static void DrawIcon(Vector3 center, string name) { } }
+}
+
+namespace StandIn
+{
+	public static partial class Host
+	{
+		/// <summary>Each enabled camera's object gets OnPreRender and OnPostRender.</summary>
+		static partial void RenderCameras()
+		{
+			foreach (UnityEngine.Camera c in UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.Camera)))
+				if (c.enabled && c.gameObject.awake) { SendToObject(c.gameObject, "OnPreRender"); SendToObject(c.gameObject, "OnPostRender"); }
+		}
+	}
 }
