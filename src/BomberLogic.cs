@@ -104,6 +104,7 @@ public class BomberLogic : MonoBehaviour
     // bombing is completed and now we trail off in the distance by shrinking(damned hippos)
     public IEnumerator Shrink () {
         yield return new WaitForSeconds( shrinkDelay );
+        while ( !bombDropped ) yield return null;
 
         // whilst it's alive...
         while ( bombDropped )

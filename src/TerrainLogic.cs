@@ -83,6 +83,7 @@ public class TerrainLogic : UnityEngine.MonoBehaviour
 
     public void ApplyDamage(UnityEngine.Vector3 pos)
     {
+        DeformMesh(myMesh, transform.InverseTransformPoint(pos), -holeDepth, holeDiameter / 2);
     }
 
 	public void Main()
