@@ -7,8 +7,6 @@ namespace StandIn
 	{
 		static partial void BeginGui() { GUI.BeginPass(); }
 
-		static partial void EndGui() { }
-
 		static partial void ResetGui() { GUI.Reset(); }
 
 		/// <summary>Puts the mouse on the control's centre and presses and releases button 0, over two frames.</summary>

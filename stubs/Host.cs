@@ -55,7 +55,6 @@ namespace StandIn
 		static partial void MouseEvents();
 		static partial void RenderCameras();
 		static partial void BeginGui();
-		static partial void EndGui();
 
 		/// <summary>Keeps go (and its children) out of the scene, as a prefab that Instantiate clones.</summary>
 		public static GameObject Prefab(GameObject go) { go.prefab = true; return go; }
@@ -103,7 +102,6 @@ namespace StandIn
 			RenderCameras();
 			BeginGui();
 			foreach (MonoBehaviour b in Live()) { GUI.changed = false; Send(b, "OnGUI"); }
-			EndGui();
 			Input.EndFrame();
 			while (doomed.Count > 0)
 			{

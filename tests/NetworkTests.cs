@@ -1,3 +1,7 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net.Sockets;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -25,5 +29,40 @@ public class NetworkTests : SceneTest
 		Assert.False(placed);
 		Assert.True(bunker);
 		Assert.DoesNotContain("bonus", game.litIcons);
+	}
+
+	static GUIControl[] VersionScreen(string latestBuild)
+	{
+		Host.Reset();
+		TcpListener site = GameSite.Site.Start("127.0.0.1", 0, latestBuild ?? "");
+		Environment.SetEnvironmentVariable("http_proxy", "http://" + site.LocalEndpoint);
+		if (latestBuild == null) site.Stop();
+		NewGame().buildNumber = 3;
+		Add<VersionNumber>("version");
+		Stopwatch clock = Stopwatch.StartNew();
+		while (clock.ElapsedMilliseconds < 1500 && !GUI.controls.Any(c => c.kind == "Button"))
+		{
+			Host.Frame();
+			System.Threading.Thread.Sleep(10);
+		}
+		site.Stop();
+		return GUI.controls.ToArray();
+	}
+
+	[Fact]
+	public void TheVersionCheckOffersANewerBuildOnly()
+	{
+		GUIControl[] newer = VersionScreen("4");
+		Assert.Contains(newer, c => c.kind == "Label" && c.text.Contains(" v3 "));
+		GUIControl button = Assert.Single(newer, c => c.kind == "Button");
+		Assert.Contains("(v4)", button.text);
+		Host.Click(button);
+		Assert.EndsWith("/tw_mp.aspx", Assert.Single(Host.OpenedUrls));
+		foreach (string answer in new[] { "3", "N/A", null })
+		{
+			GUIControl[] screen = VersionScreen(answer);
+			Assert.DoesNotContain(screen, c => c.kind == "Button");
+			Assert.Contains(screen, c => c.kind == "Label" && c.text.Contains(" v3 "));
+		}
 	}
 }
