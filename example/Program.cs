@@ -9,7 +9,7 @@ using StandIn;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-static class Program
+public static class Program
 {
 	static readonly List<GameObject> spawned = new List<GameObject>();
 	static readonly Dictionary<string, int> armour = new Dictionary<string, int>();
@@ -55,7 +55,7 @@ static class Program
 		return go;
 	}
 
-	static void BuildIntro()
+	public static void BuildIntro()
 	{
 		GameObject intro = Make("IntroMovie", Vector3.zero);
 		intro.AddComponent<GUITexture>().texture = new MovieTexture { length = 4 };
@@ -63,7 +63,7 @@ static class Program
 		intro.AddComponent<PlayIntroMovie>();
 	}
 
-	static void BuildDemo(int difficulty)
+	public static void BuildDemo(int difficulty)
 	{
 		Game game = Make("Game", Vector3.zero).AddComponent<Game>();
 		game.pprefsGameDifficulty = difficulty;

@@ -31,6 +31,37 @@ public class NetworkTests : SceneTest
 		Assert.DoesNotContain("bonus", game.litIcons);
 	}
 
+	static PlayerDamageControl Turret(string tag, Vector3 position)
+	{
+		PlayerDamageControl turret = tag == "CPU" ? Add<CPUDamageControl>(tag, tag) : Add<PlayerDamageControl>(tag, tag);
+		turret.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+		turret.transform.position = position;
+		return turret;
+	}
+
+	[Fact]
+	public void AShotBomberExplodesOnceHurtsTheTurretsNearAndIsDestroyed()
+	{
+		Game game = NewGame(3);
+		GameObject bomber = Host.Prefab(new GameObject("bomber"));
+		bomber.AddComponent<NetworkView>();
+		BomberDamageControl armour = bomber.AddComponent<BomberDamageControl>();
+		armour.brains = bomber.AddComponent<BomberLogic>();
+		armour.explosion = Host.Prefab(new GameObject("explosion")).transform;
+		PlayerDamageControl me = Turret("Me", new Vector3(0, 0, 61));
+		PlayerDamageControl cpu = Turret("CPU", new Vector3(0, 0, -31));
+		PlayerDamageControl far = Turret("Player", new Vector3(0, 0, 200));
+		Host.Frame();
+		game.SetIcon("bomber");
+		BomberDamageControl shot = (BomberDamageControl)Network.Instantiate(armour, Vector3.zero, Quaternion.identity, 0);
+		shot.ApplyingDamage(5, new Array("", ""), true);
+		Host.Frame();
+		Assert.Equal(1, Count("explosion(Clone)"));
+		Assert.Equal(new[] { 50, 75, 100 }, new[] { me.armour, cpu.armour, far.armour });
+		Assert.False(shot);
+		Assert.DoesNotContain("bomber", game.litIcons);
+	}
+
 	static GUIControl[] VersionScreen(string latestBuild)
 	{
 		Host.Reset();

@@ -1,3 +1,4 @@
+using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -20,6 +21,8 @@ public abstract class SceneTest
 	{
 		Assert.True((expected - actual).magnitude <= tolerance, "expected " + expected + ", got " + actual);
 	}
+
+	protected static int Count(string name) { return Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == name); }
 
 	protected static Game NewGame(int difficulty = 2)
 	{
