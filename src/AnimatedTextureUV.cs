@@ -66,11 +66,12 @@ public class AnimatedTextureUV : MonoBehaviour {
 
     }
     
-    public void  ScrollUV ( float dirX  ,   float dirY  ){
+    public IEnumerator  ScrollUV ( float dirX  ,   float dirY  ){
 		while(!stopAnimation){
 			float offsetx = Time.time * scrollSpeed * dirX;
 			float offsety = Time.time * scrollSpeed * dirY;
 			renderer.material.SetTextureOffset("_MainTex", new Vector2(offsetx, offsety));
+			yield return null;
 		}
     }
     
