@@ -23,7 +23,7 @@ public static class Program
 		Host.AddScene("00Demo", () => BuildDemo(difficulty));
 		Host.LevelLoaded += name => Log("level loaded: " + name);
 		Host.Spawned += go => spawned.Add(go);
-		Host.Destroyed += go => Log("destroyed " + go.name);
+		Host.Destroyed += go => { if (!go.transform.parent) Log("destroyed " + go.name); };
 		Host.LoadLevel("Intro");
 		for (int frame = (int)Math.Ceiling(seconds / Host.step); frame > 0; frame--)
 		{

@@ -50,11 +50,11 @@ public class BomberCommandLogic : MonoBehaviour
     {
     	while ( totalBomberSorties > 0 )
     	{
-			if ( Game.inst.pprefsGameDifficulty == 1 ) bomberTimer = 50.0f; else bomberTimer = 20.0f; 
+			float planTimer; if ( Game.inst.pprefsGameDifficulty == 1 ) planTimer = 50.0f; else planTimer = 20.0f; 
    	        bomberSentOnMission = false;
         	Game.inst.bomberLaunched = false;
 			runBomberTimer = true;
-			yield return new WaitForSeconds(bomberTimer);
+			yield return new WaitForSeconds(planTimer);
             PlanNewBomberMission(1);
 		}
 	}

@@ -37,10 +37,10 @@ public class GameplayTests : SceneTest
 		Waypoint(Vector3.zero);
 		Host.Frame();
 		game.beginPlay = false;
-		Host.Run(100);
+		Host.Run(110);
 		Assert.Equal(0, Count("mrBomber"));
 		game.beginPlay = true;
-		Host.Run(35);
+		Host.Run(25);
 		Assert.Equal(1, Count("mrBomber"));
 	}
 
@@ -49,8 +49,8 @@ public class GameplayTests : SceneTest
 	{
 		Host.AddScene("00Demo", () => Program.BuildDemo(2));
 		Host.LoadLevel("00Demo");
-		List<GameObject> spawned = new List<GameObject>();
-		Host.Spawned += spawned.Add;
+		BombLogic bomb = null;
+		Host.Spawned += go => bomb = bomb ?? go.GetComponent<BombLogic>();
 		PlayerDamageControl me = GameObject.Find("Me").GetComponent<PlayerDamageControl>();
 		BomberLogic bomber = null;
 		for (int frame = 0; frame < 3000 && !bomber; frame++, Host.Frame())
@@ -64,12 +64,12 @@ public class GameplayTests : SceneTest
 		while (!bomber.bombDropped) Host.Frame();
 		Assert.True(bomber.bombDoors.animation.isPlaying);
 		Host.Run(9);
-		BombLogic bomb = spawned.Select(g => g.GetComponent<BombLogic>()).Single(b => b != null);
 		Assert.Same(bomber, bomb.bomberBrain);
 		Assert.False(bomb);
 		Assert.True(me.armour < 100);
 		Assert.False(bomber);
 		Assert.DoesNotContain("bomber", Game.inst.litIcons);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]

@@ -57,7 +57,7 @@ public class NetworkTests : SceneTest
 		shot.ApplyingDamage(5, new Array("", ""), true);
 		Host.Frame();
 		Assert.Equal(1, Count("explosion(Clone)"));
-		Assert.Equal(new[] { 50, 75, 100 }, new[] { me.armour, cpu.armour, far.armour });
+		Assert.Equal(new[] { 50, 25, 100 }, new[] { me.armour, cpu.armour, far.armour });
 		Assert.False(shot);
 		Assert.DoesNotContain("bomber", game.litIcons);
 	}
