@@ -6,7 +6,7 @@ namespace UnityEngine;
 
 public static class Mathf
 {
-    public const float PI = MathF.PI, Infinity = float.PositiveInfinity, Epsilon = float.Epsilon, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
+    public const float PI = MathF.PI, Infinity = float.PositiveInfinity, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
     public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
     public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
     public static float Clamp01(float v) => Clamp(v, 0f, 1f);
@@ -16,11 +16,6 @@ public static class Mathf
     public static float Sqrt(float f) => MathF.Sqrt(f);
     public static float Pow(float f, float p) => MathF.Pow(f, p);
     public static float Sin(float f) => MathF.Sin(f);
-    public static float Cos(float f) => MathF.Cos(f);
-    public static float Abs(float f) => Math.Abs(f);
-    public static float Min(float a, float b) => a < b ? a : b;
-    public static float Max(float a, float b) => a > b ? a : b;
-    public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8f);
     internal static string F(string fmt, params object[] a) => string.Format(CultureInfo.InvariantCulture, fmt, a);
 }
 
@@ -33,7 +28,6 @@ public struct Vector2
     public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
     public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
     public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-    public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
     public override string ToString() => Mathf.F("({0:F1}, {1:F1})", x, y);
 }
 
@@ -41,7 +35,6 @@ public struct Vector3
 {
     public float x, y, z;
     public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-    public Vector3(float x, float y) : this(x, y, 0f) { }
     public static Vector3 zero => new Vector3(0, 0, 0);
     public static Vector3 one => new Vector3(1, 1, 1);
     public static Vector3 up => new Vector3(0, 1, 0);
@@ -49,7 +42,6 @@ public struct Vector3
     public static Vector3 forward => new Vector3(0, 0, 1);
     public static Vector3 back => new Vector3(0, 0, -1);
     public static Vector3 right => new Vector3(1, 0, 0);
-    public static Vector3 left => new Vector3(-1, 0, 0);
     public float sqrMagnitude => x * x + y * y + z * z;
     public float magnitude => MathF.Sqrt(sqrMagnitude);
     public Vector3 normalized => Normalize(this);
@@ -162,8 +154,6 @@ public struct Color
     public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
     public Color(float r, float g, float b) : this(r, g, b, 1f) { }
     public static Color white => new Color(1, 1, 1, 1);
-    public static Color black => new Color(0, 0, 0, 1);
-    public static Color clear => new Color(0, 0, 0, 0);
     public override string ToString() => Mathf.F("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 }
 
@@ -185,7 +175,7 @@ public struct Bounds
     public Bounds(Vector3 center, Vector3 size) { c = center; e = size * 0.5f; }
     public Vector3 center { get => c; set => c = value; }
     public Vector3 size { get => e * 2f; set => e = value * 0.5f; }
-    public Vector3 extents { get => e; set => e = value; }
+    public Vector3 extents => e;
     public Vector3 min => c - e;
     public Vector3 max => c + e;
     public void Encapsulate(Vector3 p)
@@ -193,12 +183,6 @@ public struct Bounds
         Vector3 lo = Vector3.Min(min, p), hi = Vector3.Max(max, p);
         c = (lo + hi) * 0.5f; e = (hi - lo) * 0.5f;
     }
-    public bool Contains(Vector3 p) => ClosestPoint(p).Equals(p);
     public Vector3 ClosestPoint(Vector3 p) => Vector3.Min(Vector3.Max(p, min), max);
-    public bool Intersects(Bounds b)
-    {
-        Vector3 lo = Vector3.Max(min, b.min), hi = Vector3.Min(max, b.max);
-        return lo.x <= hi.x && lo.y <= hi.y && lo.z <= hi.z;
-    }
     public override string ToString() => Mathf.F("Center: {0}, Extents: {1}", c, e);
 }

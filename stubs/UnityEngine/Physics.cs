@@ -134,13 +134,13 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public bool freezeRotation, useGravity = true, isKinematic;
+		public bool freezeRotation;
 		internal Vector3 velocity;
 	}
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		internal static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, Mathf.Infinity); }
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity); }
@@ -182,7 +182,7 @@ namespace StandIn
 	{
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		static partial void ResetPhysics() { touching.Clear(); Physics.gravity = new Vector3(0, -9.81f, 0); }
+		static partial void ResetPhysics() { touching.Clear(); }
 
 		static bool Within(Transform t, Transform root) { return t != null && (t == root || Within(t.parent, root)); }
 
@@ -192,8 +192,8 @@ namespace StandIn
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			foreach (Rigidbody body in SceneObjects().Where(g => g.awake).SelectMany(g => g.components).OfType<Rigidbody>().ToList())
 			{
-				if (body.IsGone || body.isKinematic) continue;
-				if (body.useGravity) body.velocity += Physics.gravity * Time.deltaTime;
+				if (body.IsGone) continue;
+				body.velocity += Physics.gravity * Time.deltaTime;
 				Vector3 move = body.velocity * Time.deltaTime, dir = move.normalized;
 				Collider own = body.collider;
 				RaycastHit hit;

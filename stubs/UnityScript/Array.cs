@@ -8,6 +8,5 @@ namespace UnityScript.Lang
 		readonly List<object> items;
 		public Array(params object[] items) { this.items = new List<object>(items); }
 		public object this[int index] { get { return items[index]; } set { items[index] = value; } }
-		public int length { get { return items.Count; } }
 	}
 }
