@@ -7,21 +7,13 @@ using Object = UnityEngine.Object;
 
 public class GameplayTests : SceneTest
 {
-	static GameObject Waypoint(Vector3 position)
-	{
-		GameObject wp = new GameObject("wp");
-		wp.tag = "bomberWP";
-		wp.transform.position = position;
-		return wp;
-	}
-
 	[Fact]
 	public void BomberCommandSendsOneBomberPerCountdownFromAWaypoint()
 	{
 		Game game = NewGame(1);
 		GameObject bomber = Host.Prefab(new GameObject("bomber"));
 		Add<BomberCommandLogic>("command").bomber = bomber.transform;
-		Waypoint(new Vector3(5, 60, 0));
+		Place("wp", new Vector3(5, 60, 0), "bomberWP");
 		Host.Run(54.9f);
 		Assert.Equal(0, Count("mrBomber"));
 		Host.Run(10.2f);
@@ -34,7 +26,7 @@ public class GameplayTests : SceneTest
 		Host.Reset();
 		game = NewGame(2);
 		Add<BomberCommandLogic>("command").bomber = Host.Prefab(new GameObject("bomber")).transform;
-		Waypoint(Vector3.zero);
+		Place("wp", Vector3.zero, "bomberWP");
 		Host.Frame();
 		game.beginPlay = false;
 		Host.Run(110);
@@ -78,11 +70,8 @@ public class GameplayTests : SceneTest
 		Game game = NewGame();
 		game.numCPUsSpawn = 1;
 		game.pprefsWhichLevel = 4;
-		GameObject ground = new GameObject("ground");
-		ground.tag = "terrain";
-		ground.AddComponent<BoxCollider>().size = new Vector3(400, 1, 400);
-		ground.transform.position = new Vector3(0, -0.5f, 0);
-		Waypoint(new Vector3(-200, 80, 0));
+		Place("ground", new Vector3(0, -0.5f, 0), "terrain").AddComponent<BoxCollider>().size = new Vector3(400, 1, 400);
+		Place("wp", new Vector3(-200, 80, 0), "bomberWP");
 		GameObject ship = Host.Prefab(new GameObject("dropship"));
 		DropShipLogic logic = ship.AddComponent<DropShipLogic>();
 		logic.cpuPrefab1 = logic.cpuPrefab2 = logic.cpuPrefab3 = logic.cpuPrefab4 = Host.Prefab(new GameObject("cpu")).transform;
@@ -110,9 +99,7 @@ public class GameplayTests : SceneTest
 	public void DamageDentsTheTerrainWhereItLands()
 	{
 		Game game = NewGame();
-		GameObject terrain = new GameObject("terrain");
-		terrain.tag = "terrain";
-		terrain.transform.position = new Vector3(100, 0, 0);
+		GameObject terrain = Place("terrain", new Vector3(100, 0, 0), "terrain");
 		Vector3[] grid = new Vector3[11 * 11];
 		List<int> triangles = new List<int>();
 		for (int z = 0; z <= 10; z++)

@@ -33,10 +33,9 @@ public class NetworkTests : SceneTest
 
 	static PlayerDamageControl Turret(string tag, Vector3 position)
 	{
-		PlayerDamageControl turret = tag == "CPU" ? Add<CPUDamageControl>(tag, tag) : Add<PlayerDamageControl>(tag, tag);
-		turret.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
-		turret.transform.position = position;
-		return turret;
+		GameObject turret = Place(tag, position, tag);
+		turret.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+		return tag == "CPU" ? turret.AddComponent<CPUDamageControl>() : turret.AddComponent<PlayerDamageControl>();
 	}
 
 	[Fact]

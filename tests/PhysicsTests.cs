@@ -6,20 +6,16 @@ public class PhysicsTests : SceneTest
 {
 	static T Turret<T>(string tag, float x) where T : PlayerDamageControl
 	{
-		T turret = Add<T>(tag, tag);
-		turret.gameObject.AddComponent<BoxCollider>();
-		turret.transform.position = new Vector3(x, 0.5f, 0);
-		return turret;
+		GameObject turret = Place(tag, new Vector3(x, 0.5f, 0), tag);
+		turret.AddComponent<BoxCollider>();
+		return turret.AddComponent<T>();
 	}
 
 	[Fact]
 	public void ABombFallsOntoATurretAndHurtsTheTurretsInRange()
 	{
 		NewGame(3);
-		GameObject ground = new GameObject("ground") { tag = "terrain" };
-		ground.AddComponent<BoxCollider>();
-		ground.transform.localScale = new Vector3(1000, 1, 1000);
-		ground.transform.position = new Vector3(0, -0.5f, 0);
+		Place("ground", new Vector3(0, -0.5f, 0), "terrain").AddComponent<BoxCollider>().size = new Vector3(1000, 1, 1000);
 		PlayerDamageControl me = Turret<PlayerDamageControl>("Me", 0), player = Turret<PlayerDamageControl>("Player", 24.5f);
 		CPUDamageControl cpu = Turret<CPUDamageControl>("CPU", -60.5f), far = Turret<CPUDamageControl>("CPU", 130);
 		GameObject boom = Host.Prefab(new GameObject("boom"));

@@ -6,12 +6,7 @@ public class FogProbe : MonoBehaviour { public bool fog = true; void OnPostRende
 
 public class RenderingTests : SceneTest
 {
-	static Transform At(string name, float x, float y, float z)
-	{
-		Transform t = new GameObject(name).transform;
-		t.position = new Vector3(x, y, z);
-		return t;
-	}
+	static Transform At(string name, float x, float y, float z) { return Place(name, new Vector3(x, y, z)).transform; }
 
 	[Fact]
 	public void GraphicsOptions()

@@ -10,11 +10,17 @@ public abstract class SceneTest
 {
 	protected SceneTest() { Host.Reset(); }
 
-	protected static T Add<T>(string name, string tag = "Untagged") where T : Component
+	protected static GameObject Place(string name, Vector3 position, string tag = "Untagged")
 	{
 		GameObject go = new GameObject(name);
 		go.tag = tag;
-		return go.AddComponent<T>();
+		go.transform.position = position;
+		return go;
+	}
+
+	protected static T Add<T>(string name, string tag = "Untagged") where T : Component
+	{
+		return Place(name, Vector3.zero, tag).AddComponent<T>();
 	}
 
 	protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f)
