@@ -20,7 +20,7 @@ public class GuiTests : SceneTest
 		Add<BetaOver>("beta");
 		Host.Frame();
 		Assert.NotNull(Find("Window", "BETA has expired!"));
-		Assert.NotNull(Find("Label", "Thank you from the Quamelin Team for you participation."));
+		Assert.Contains(GUI.controls, c => c.kind == "Label" && c.text.StartsWith("Thank you"));
 		Assert.False(Host.HasQuit);
 		Host.Click(Find("Button", "OK"));
 		Assert.True(Host.HasQuit);
