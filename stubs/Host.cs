@@ -137,10 +137,13 @@ namespace StandIn
 
 		internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => !g.destroyed && !IsPrefabPart(g)); }
 
-		internal static List<MonoBehaviour> Live()
+		/// <summary>The components of type T on the objects that have entered the scene.</summary>
+		internal static List<T> LiveComponents<T>() where T : Component
 		{
-			return SceneObjects().Where(g => g.awake).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled && !b.IsGone).ToList();
+			return SceneObjects().Where(g => g.awake).SelectMany(g => g.components).OfType<T>().Where(c => !c.IsGone).ToList();
 		}
+
+		internal static List<MonoBehaviour> Live() { return LiveComponents<MonoBehaviour>().Where(b => b.enabled).ToList(); }
 
 		static void Activate(GameObject go)
 		{
@@ -157,7 +160,7 @@ namespace StandIn
 			if (b.enabled) Send(b, "OnEnable");
 		}
 
-		static MethodInfo Method(Type type, string name)
+		internal static MethodInfo Method(Type type, string name)
 		{
 			MethodInfo m;
 			if (!methods.TryGetValue((type, name), out m))

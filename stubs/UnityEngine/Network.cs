@@ -35,7 +35,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour b in gameObject.components.OfType<MonoBehaviour>().ToList())
 			{
-				MethodInfo m = b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				MethodInfo m = Host.Method(b.GetType(), name);
 				if (m != null && m.IsDefined(typeof(RPC))) Host.Send(b, name, args);
 			}
 		}

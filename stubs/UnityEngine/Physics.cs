@@ -148,13 +148,7 @@ namespace UnityEngine
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
-			return Colliders().Where(c => (c.ClosestPointOnBounds(position) - position).sqrMagnitude <= radius * radius).ToArray();
-		}
-
-		// Colliders on live scene objects.
-		internal static IEnumerable<Collider> Colliders()
-		{
-			return Host.SceneObjects().Where(g => g.awake).SelectMany(g => g.components).OfType<Collider>().Where(c => !c.IsGone).ToList();
+			return Host.LiveComponents<Collider>().Where(c => (c.ClosestPointOnBounds(position) - position).sqrMagnitude <= radius * radius).ToArray();
 		}
 
 		// The nearest hit within distance among the colliders that pass the filter.
@@ -163,7 +157,7 @@ namespace UnityEngine
 			Vector3 d = direction.normalized;
 			hit = default(RaycastHit);
 			hit.distance = float.PositiveInfinity;
-			foreach (Collider c in Colliders().Where(filter))
+			foreach (Collider c in Host.LiveComponents<Collider>().Where(filter))
 			{
 				float t; Vector3 n;
 				if (c.Cast(origin, d, out t, out n) && t <= distance && t < hit.distance)
@@ -190,7 +184,7 @@ namespace StandIn
 		static partial void StepPhysics()
 		{
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			foreach (Rigidbody body in SceneObjects().Where(g => g.awake).SelectMany(g => g.components).OfType<Rigidbody>().ToList())
+			foreach (Rigidbody body in LiveComponents<Rigidbody>())
 			{
 				if (body.IsGone) continue;
 				body.velocity += Physics.gravity * Time.deltaTime;

@@ -191,8 +191,8 @@ namespace StandIn
 		/// <summary>Each enabled camera's object gets OnPreRender and OnPostRender.</summary>
 		static partial void RenderCameras()
 		{
-			foreach (UnityEngine.Camera c in UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.Camera)))
-				if (c.enabled && c.gameObject.awake) { SendToObject(c.gameObject, "OnPreRender"); SendToObject(c.gameObject, "OnPostRender"); }
+			foreach (UnityEngine.Camera c in LiveComponents<UnityEngine.Camera>())
+				if (c.enabled) { SendToObject(c.gameObject, "OnPreRender"); SendToObject(c.gameObject, "OnPostRender"); }
 		}
 	}
 }
