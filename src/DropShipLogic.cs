@@ -149,43 +149,39 @@ public class DropShipLogic : MonoBehaviour
 		while (!found)
 		{
 			yield return null;
-			if (Physics.Raycast(origin, Vector3.down, out hit))
+			// Accepts only terrain-tagged hits sloped under 33 degrees from the ship's up
+			// direction; a miss walks on like a rejected hit.
+			if (Physics.Raycast(origin, Vector3.down, out hit) && (angle = checked((int)Vector3.Angle(hit.normal, up))) < 33 && hit.transform.tag.IndexOf("terrain") != -1)
 			{
-				angle = checked((int)Vector3.Angle(hit.normal, up));
-				// Accepts only terrain-tagged hits sloped under 33 degrees from the ship's up
-				// direction.
-				if (angle < 33 && hit.transform.tag.IndexOf("terrain") != -1)
+				found = true;
+			}
+			else
+			{
+				attempts = checked(attempts + 1);
+				axisRoll = UnityEngine.Random.Range(1, 10);
+				directionRoll = UnityEngine.Random.Range(1, 10);
+				if (directionRoll < 6)
 				{
-					found = true;
-				}
-				else
-				{
-					attempts = checked(attempts + 1);
-					axisRoll = UnityEngine.Random.Range(1, 10);
-					directionRoll = UnityEngine.Random.Range(1, 10);
-					if (directionRoll < 6)
+					if (axisRoll < 6)
 					{
-						if (axisRoll < 6)
-						{
-							stepX = checked(stepX - 2);
-						}
-						else
-						{
-							stepZ = checked(stepZ - 2);
-						}
-					}
-					else if (axisRoll < 6)
-					{
-						stepX = checked(stepX + 2);
+						stepX = checked(stepX - 2);
 					}
 					else
 					{
-						stepZ = checked(stepZ + 2);
+						stepZ = checked(stepZ - 2);
 					}
-					// The random walk moves 2 units along one axis per retry and restarts from
-					// dropFrom without the initial offset.
-					origin = new Vector3(dropFrom.x + (float)stepX, dropFrom.y, dropFrom.z + (float)stepZ);
 				}
+				else if (axisRoll < 6)
+				{
+					stepX = checked(stepX + 2);
+				}
+				else
+				{
+					stepZ = checked(stepZ + 2);
+				}
+				// The random walk moves 2 units along one axis per retry and restarts from
+				// dropFrom without the initial offset.
+				origin = new Vector3(dropFrom.x + (float)stepX, dropFrom.y, dropFrom.z + (float)stepZ);
 			}
 		}
 		dropTo = hit.point;

@@ -93,6 +93,16 @@ public class GameplayTests : SceneTest
 		command.PlanNewDropShipRun(new Vector3(-10, 0, -10));
 		Host.Run(30);
 		Assert.Equal(1, Count("DSCPU"));
+		// Off Monoliths the first ray starts up to 12 off the point; over a small pad it misses, and the walk finds the pad.
+		game.pprefsWhichLevel = 0;
+		Object.Destroy(GameObject.Find("ground"));
+		Place("pad", new Vector3(-10, -0.5f, -10), "terrain").AddComponent<BoxCollider>().size = new Vector3(5, 1, 5);
+		command = Add<DropShipCommandLogic>("command");
+		command.dropship = ship.transform;
+		Host.Frame();
+		command.PlanNewDropShipRun(new Vector3(-10, 0, -10));
+		Host.Run(60);
+		Assert.Equal(2, Count("DSCPU"));
 	}
 
 	[Fact]
