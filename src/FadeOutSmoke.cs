@@ -25,9 +25,8 @@ public class FadeOutSmoke : UnityEngine.MonoBehaviour
     //Phase 1 : Callled on delay function to find all emitters and make them not emit
     public void BurnOut()
     {
-        // This affects every ParticleEmitter in the scene, not only the ones in this object's
-        // children.
-        foreach(UnityEngine.ParticleEmitter emitter in UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.ParticleEmitter)))
+        // Only the ParticleEmitters on this object and its children fade.
+        foreach(UnityEngine.ParticleEmitter emitter in this.GetComponentsInChildren(typeof(UnityEngine.ParticleEmitter)))
         {
             StartCoroutine(this.FadeOutEmitter(emitter));
 	    }

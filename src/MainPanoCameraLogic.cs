@@ -211,9 +211,9 @@ public class MainPanoCameraLogic : MonoBehaviour
 		{
 			myTurretsBrain.ResetInCameraGfx();
 			trackingPosition = lastTrackingPosition;
+			myTurretsBrain.SetShite();
+			myTurretsBrain.camAtBarrel = true;
 		}
-		myTurretsBrain.SetShite();
-		myTurretsBrain.camAtBarrel = true;
 		Game.inst.projectileInFlight = false;
 	}
 

@@ -66,6 +66,10 @@ public class RenderingTests : SceneTest
 		game.selfDestructShell = true; turret.canFire = false;
 		main.StartCoroutine(main.ReturnToTurretPos());
 		Assert.True(turret.canFire && !game.selfDestructShell);
+		main.myTurretsBrain = null; game.selfDestructShell = game.projectileInFlight = true;
+		main.StartCoroutine(main.ReturnToTurretPos());
+		Assert.False(game.projectileInFlight);
+		main.myTurretsBrain = turret;
 		game.animateCamera = true;
 		main.StartAnimatedCameraMove(spot);
 		main.StartSideCamFollow(shell);
@@ -162,7 +166,7 @@ public class RenderingTests : SceneTest
 	{
 		NewGame();
 		ParticleEmitter debris = Add<ParticleEmitter>("debris");
-		debris.emit = false;
+		debris.emit = false; debris.maxEmission = 10;
 		Expando blast = Add<Expando>("blast");
 		blast.gameObject.AddComponent<Renderer>();
 		blast.debris = debris.transform;
@@ -183,6 +187,7 @@ public class RenderingTests : SceneTest
 		Assert.Equal(10, ember.maxEmission);
 		Host.Run(0.6f);
 		Assert.True(ember.maxEmission < 1 && smoke);
+		Assert.Equal(10, debris.maxEmission);
 		Host.Run(1);
 		Assert.False(smoke || ember);
 		Host.Run(0.4f);

@@ -123,6 +123,12 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 
+		/// <summary>The live components of that type on this object and every object below it.</summary>
+		public Component[] GetComponentsInChildren(Type type)
+		{
+			return owner.components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).Concat(transform.children.SelectMany(t => t.GetComponentsInChildren(type))).ToArray();
+		}
+
 		public Collider collider { get { return owner.collider; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Camera camera { get { return owner.camera; } }
