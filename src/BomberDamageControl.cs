@@ -68,15 +68,15 @@ public class BomberDamageControl : MonoBehaviour
 
 
     /// <summary>
-    /// Runs on every peer. When the smoke-and-fire setting is off, nothing spawns and no damage is
-    /// dealt.
+    /// Runs on every peer. When the smoke-and-fire setting is off, the explosion does not spawn, but
+    /// the damage is still dealt.
     /// </summary>
     [RPC] public void  CreateExplosion ( Vector3 pos , Quaternion rot ) {
         
-        if (Game.inst.pbsSmokeAndFire &&  explosion  )
+        if ( explosion  )
         {
             // Instantiate the explosion where the rocket is with the random rotation.
-            Object.Instantiate( explosion , pos , rot );
+            if (Game.inst.pbsSmokeAndFire) Object.Instantiate( explosion , pos , rot );
 
             // are we hitting spckly things
             Collider[] hitColliders  = Physics.OverlapSphere( pos , explosionRadius );
@@ -87,12 +87,11 @@ public class BomberDamageControl : MonoBehaviour
             //alter this...not sure...
             
             int diffic = Game.inst.pprefsGameDifficulty;
-			// Difficulty here starts at 0: 0 to 3 map to 40, 60, 80 and 100, and any other value
-			// falls back to 60.
-			if ( diffic == 0 ) explosionDamage = 40.0f;
-			else if ( diffic == 1 ) explosionDamage = 60.0f;
-			else if ( diffic == 2 ) explosionDamage = 80.0f;
-			else if ( diffic == 3 ) explosionDamage = 100.0f;
+			// Difficulty 1 to 4 maps to 40, 60, 80 and 100, and any other value falls back to 60.
+			if ( diffic == 1 ) explosionDamage = 40.0f;
+			else if ( diffic == 2 ) explosionDamage = 60.0f;
+			else if ( diffic == 3 ) explosionDamage = 80.0f;
+			else if ( diffic == 4 ) explosionDamage = 100.0f;
 			else explosionDamage = 60.0f;
 			
             for ( int i = 0 ; i < hitColliders.Length ; ++i )

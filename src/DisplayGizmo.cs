@@ -9,7 +9,7 @@ public string icon  = "s3.png";
 public void  OnDrawGizmos (){
 
 	// The icon name is looked up in the project's Gizmos folder.
-	Gizmos.DrawIcon(transform.localPosition, icon);
+	Gizmos.DrawIcon(transform.position, icon);
 	
 }
 }

@@ -56,9 +56,18 @@ public class NetworkTests : SceneTest
 		shot.ApplyingDamage(5, new Array("", ""), true);
 		Host.Frame();
 		Assert.Equal(1, Count("explosion(Clone)"));
-		Assert.Equal(new[] { 50, 25, 100 }, new[] { me.armour, cpu.armour, far.armour });
+		Assert.Equal(new[] { 60, 40, 100 }, new[] { me.armour, cpu.armour, far.armour });
 		Assert.False(shot);
 		Assert.DoesNotContain("bomber", game.litIcons);
+		// Hardest difficulty with smoke and fire off: no explosion spawns, full damage is still dealt.
+		game.pprefsGameDifficulty = 4;
+		game.pbsSmokeAndFire = false;
+		shot = (BomberDamageControl)Network.Instantiate(armour, Vector3.zero, Quaternion.identity, 0);
+		shot.ApplyingDamage(5, new Array("", ""), true);
+		Host.Frame();
+		Assert.Equal(1, Count("explosion(Clone)"));
+		Assert.Equal(10, me.armour);
+		Assert.False(cpu);
 	}
 
 	static GUIControl[] VersionScreen(string latestBuild)
