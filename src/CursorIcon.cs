@@ -34,7 +34,7 @@ public class CursorIcon : UnityEngine.MonoBehaviour
         // The icon's own collider is removed so the ray does not hit the icon instead of the
         // helper plane.
         if(this.collider)
-            UnityEngine.Object.Destroy(((UnityEngine.Object)this.collider));
+            UnityEngine.Object.Destroy(this.collider);
     }
 	
 	// Update is called once per frame

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -33,10 +32,10 @@ public class DropShipCommandLogic : MonoBehaviour
 	public void PlanNewDropShipRun(Vector3 v)
 	{
 		dropTo = v;
-		flyTo = new Vector3(dropTo.x, (float)(dropTo.y + yOffset), dropTo.z);
+		flyTo = new Vector3(dropTo.x, dropTo.y + yOffset, dropTo.z);
 		// Random.Range with int bounds excludes the maximum, so every bomberWP is a possible
 		// start; an empty array would fail here.
-		Transform startTransform = startPositions[RuntimeServices.NormalizeArrayIndex(startPositions, UnityEngine.Random.Range(0, startPositions.Length))].transform;
+		Transform startTransform = startPositions[UnityEngine.Random.Range(0, startPositions.Length)].transform;
 		StartCoroutine_Auto(DropShipRun(flyTo, startTransform));
 	}
 
@@ -50,23 +49,21 @@ public class DropShipCommandLogic : MonoBehaviour
 			yield return new WaitForSeconds(delay);
 			if (Game.inst.beginPlay)
 			{
-				Transform ship = null;
-				ship = (Transform)UnityEngine.Network.Instantiate(dropship, startPos.position, startPos.rotation, 0);
+				Transform ship = (Transform)UnityEngine.Network.Instantiate(dropship, startPos.position, startPos.rotation, 0);
 				DropShipLogic shipLogic = (DropShipLogic)ship.GetComponent(typeof(DropShipLogic));
-				if ((bool)shipLogic)
+				if (shipLogic)
 				{
 					shipLogic.flyTo = ft;
 					shipLogic.yOffset = yOffset;
 				}
-				dropCount = checked(dropCount - 1);
+				dropCount = dropCount - 1;
 			}
 		}
 	}
 
 	public Quaternion RandomRotation()
 	{
-		Quaternion result = default(Quaternion);
-		return result;
+		return default(Quaternion);
 	}
 
 	public void Main()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -39,7 +38,7 @@ public class DropShipLogic : MonoBehaviour
 
 	public IEnumerator Start()
 	{
-		if ((bool)audio && Game.inst.pbsCanSFX)
+		if (audio && Game.inst.pbsCanSFX)
 		{
 			audio.Play();
 		}
@@ -82,7 +81,7 @@ public class DropShipLogic : MonoBehaviour
 		}
 		// Ten frames of shrinking by 0.05 each remove 0.5 from every axis before the network
 		// destroy.
-		for (int step = 0; step < 10; step = checked(step + 1))
+		for (int step = 0; step < 10; step = step + 1)
 		{
 			Vector3 scaleX = transform.localScale;
 			scaleX.x = transform.localScale.x - 0.05f;
@@ -102,8 +101,8 @@ public class DropShipLogic : MonoBehaviour
 	public IEnumerator GetDropTo()
 	{
 		RaycastHit hit = default(RaycastHit);
-		int offsetX = default(int);
-		int offsetZ = default(int);
+		int offsetX;
+		int offsetZ;
 		int axisRoll = 0;
 		int directionRoll = 0;
 		int stepX = 0;
@@ -112,26 +111,23 @@ public class DropShipLogic : MonoBehaviour
 		Vector3 up = transform.TransformDirection(Vector3.up);
 		int angle = 90;
 		int attempts = 1;
-		string[] array = Game.inst.levels;
 		// Monoliths and Ring levels search straight down from the hover point, Lava within -5..4
 		// units, others within -12..11.
-		if (array[RuntimeServices.NormalizeArrayIndex(array, Game.inst.pprefsWhichLevel)].IndexOf("Monoliths") != -1)
+		if (Game.inst.levels[Game.inst.pprefsWhichLevel].IndexOf("Monoliths") != -1)
 		{
 			offsetX = 0;
 			offsetZ = 0;
 		}
 		else
 		{
-			string[] array2 = Game.inst.levels;
-			if (array2[RuntimeServices.NormalizeArrayIndex(array2, Game.inst.pprefsWhichLevel)].IndexOf("Ring") != -1)
+			if (Game.inst.levels[Game.inst.pprefsWhichLevel].IndexOf("Ring") != -1)
 			{
 				offsetX = 0;
 				offsetZ = 0;
 			}
 			else
 			{
-				string[] array3 = Game.inst.levels;
-				if (array3[RuntimeServices.NormalizeArrayIndex(array3, Game.inst.pprefsWhichLevel)].IndexOf("Lava") != -1)
+				if (Game.inst.levels[Game.inst.pprefsWhichLevel].IndexOf("Lava") != -1)
 				{
 					offsetX = UnityEngine.Random.Range(-5, 5);
 					offsetZ = UnityEngine.Random.Range(-5, 5);
@@ -143,7 +139,7 @@ public class DropShipLogic : MonoBehaviour
 				}
 			}
 		}
-		Vector3 origin = new Vector3(dropFrom.x + (float)offsetX, dropFrom.y, dropFrom.z + (float)offsetZ);
+		Vector3 origin = new Vector3(dropFrom.x + offsetX, dropFrom.y, dropFrom.z + offsetZ);
 		// Tries one ray per frame so the search never blocks a frame; it loops until a hit is
 		// found.
 		while (!found)
@@ -151,37 +147,37 @@ public class DropShipLogic : MonoBehaviour
 			yield return null;
 			// Accepts only terrain-tagged hits sloped under 33 degrees from the ship's up
 			// direction; a miss walks on like a rejected hit.
-			if (Physics.Raycast(origin, Vector3.down, out hit) && (angle = checked((int)Vector3.Angle(hit.normal, up))) < 33 && hit.transform.tag.IndexOf("terrain") != -1)
+			if (Physics.Raycast(origin, Vector3.down, out hit) && (angle = (int)Vector3.Angle(hit.normal, up)) < 33 && hit.transform.tag.IndexOf("terrain") != -1)
 			{
 				found = true;
 			}
 			else
 			{
-				attempts = checked(attempts + 1);
+				attempts = attempts + 1;
 				axisRoll = UnityEngine.Random.Range(1, 10);
 				directionRoll = UnityEngine.Random.Range(1, 10);
 				if (directionRoll < 6)
 				{
 					if (axisRoll < 6)
 					{
-						stepX = checked(stepX - 2);
+						stepX = stepX - 2;
 					}
 					else
 					{
-						stepZ = checked(stepZ - 2);
+						stepZ = stepZ - 2;
 					}
 				}
 				else if (axisRoll < 6)
 				{
-					stepX = checked(stepX + 2);
+					stepX = stepX + 2;
 				}
 				else
 				{
-					stepZ = checked(stepZ + 2);
+					stepZ = stepZ + 2;
 				}
 				// The random walk moves 2 units along one axis per retry and restarts from
 				// dropFrom without the initial offset.
-				origin = new Vector3(dropFrom.x + (float)stepX, dropFrom.y, dropFrom.z + (float)stepZ);
+				origin = new Vector3(dropFrom.x + stepX, dropFrom.y, dropFrom.z + stepZ);
 			}
 		}
 		dropTo = hit.point;
@@ -189,7 +185,7 @@ public class DropShipLogic : MonoBehaviour
 		if (dropTo == Vector3.zero)
 		{
 			Vector3 fallback = dropFrom;
-			fallback.y = (float)(fallback.y - yOffset);
+			fallback.y = fallback.y - yOffset;
 			dropTo = fallback;
 		}
 	}
@@ -198,8 +194,7 @@ public class DropShipLogic : MonoBehaviour
 	{
 		// Integer Range excludes 5, so choice is 1 to 4 and the default branch is not reached.
 		int choice = UnityEngine.Random.Range(1, 5);
-		Transform prefab = null;
-		Transform spawned = null;
+		Transform prefab;
 		switch (choice)
 		{
 		case 1:
@@ -218,7 +213,7 @@ public class DropShipLogic : MonoBehaviour
 			prefab = cpuPrefab2;
 			break;
 		}
-		spawned = (Transform)UnityEngine.Network.Instantiate(prefab, dropTo, transform.rotation, 0);
+		Transform spawned = (Transform)UnityEngine.Network.Instantiate(prefab, dropTo, transform.rotation, 0);
 		spawned.name = "DSCPU";
 		// The sphere is removed once the tank exists; Drop must have found sp first.
 		UnityEngine.Network.Destroy(sp.gameObject);

@@ -125,7 +125,7 @@ public class MainPanoCameraLogic : MonoBehaviour
 			transform.localPosition = localPosition;
 			// Dividing by numberOfWobbles*2 stretches the tilt to half a sine over the whole
 			// shake. tiltHitTime is never reset, so the tilt is not restarted each bob.
-			float newTilt = originalTilt + Mathf.Sin(tiltPhase / checked(numberOfWobbles * 2)) * tiltAmplifier;
+			float newTilt = originalTilt + Mathf.Sin(tiltPhase / (numberOfWobbles * 2)) * tiltAmplifier;
 			Vector3 eulerAngles = transform.eulerAngles;
 			eulerAngles.z = newTilt;
 			transform.eulerAngles = eulerAngles;
@@ -135,7 +135,7 @@ public class MainPanoCameraLogic : MonoBehaviour
 			{
 				hitTime = Time.time;
 				wobbleDistance *= distanceDecrease;
-				wobbleNumber = checked(wobbleNumber - 1);
+				wobbleNumber = wobbleNumber - 1;
 				// Only exact zero ends the shake, so numberOfWobbles must be at least 1 or the
 				// wobble never stops.
 				if (wobbleNumber == 0)
@@ -173,7 +173,7 @@ public class MainPanoCameraLogic : MonoBehaviour
 		trackSpeed = 10f;
 		lastTrackingPosition = trackingPosition;
 		yield return new WaitForSeconds(0.2f);
-		if ((bool)pos)
+		if (pos)
 		{
 			localPos = pos.transform.InverseTransformPoint(transform.position);
 			trackingPosition = pos;
@@ -207,7 +207,7 @@ public class MainPanoCameraLogic : MonoBehaviour
 		{
 			Game.inst.selfDestructShell = false;
 		}
-		if ((bool)myTurretsBrain)
+		if (myTurretsBrain)
 		{
 			myTurretsBrain.ResetInCameraGfx();
 			trackingPosition = lastTrackingPosition;
@@ -246,7 +246,7 @@ public class MainPanoCameraLogic : MonoBehaviour
 		trackingPosition = overviewCam;
 		Game.inst.animateCamera = true;
 		camera.enabled = true;
-		if ((bool)sideCam)
+		if (sideCam)
 		{
 			UnityEngine.Object.Destroy(sideCam.gameObject);
 		}

@@ -25,7 +25,7 @@ public class SideCameraLogic : MonoBehaviour
 	/// </summary>
 	public void FixedUpdate()
 	{
-		if ((bool)trackingPosition && startFollow)
+		if (trackingPosition && startFollow)
 		{
 			transform.Translate((trackingPosition.position - startPos.position) * (trackSpeed * Time.deltaTime), Space.World);
 			transform.rotation = Quaternion.Lerp(startPos.rotation, trackingPosition.rotation, Time.deltaTime * trackSpeed);
@@ -34,7 +34,7 @@ public class SideCameraLogic : MonoBehaviour
 
 	public void StartAnimatedCameraMove(float trackSpd, Transform p1)
 	{
-		((Component)this).camera.enabled = true;
+		camera.enabled = true;
 		trackSpeed = trackSpd;
 		// Both fields point to this transform, so the lerp eases from the current pose each step
 		// rather than from a fixed origin.

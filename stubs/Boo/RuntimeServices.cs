@@ -16,8 +16,5 @@ namespace Boo.Lang.Runtime
 			if (field == null) throw new MissingMemberException(target.GetType().Name, name);
 			field.SetValue(target, value);
 		}
-
-		/// <summary>A negative index counts from the end.</summary>
-		public static int NormalizeArrayIndex(Array array, int index) { return index < 0 ? index + array.Length : index; }
 	}
 }
