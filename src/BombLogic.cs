@@ -14,7 +14,7 @@ public class BombLogic : MonoBehaviour
 	
 	private float explosionRadius = 120.0f;
 	private float explosionDamage = 60.0f;
-	private string meTag;
+	private string hitTag;
 	
 	private Collider hit;
     private float hitPoints;
@@ -56,10 +56,10 @@ public class BombLogic : MonoBehaviour
 				
 	            for ( int i = 0 ; i < hitColliders.Length ; ++i )
 	            {
-	            	meTag = hitColliders[i].transform.tag;
+	            	hitTag = hitColliders[i].transform.tag;
 	                // Only these three tags take damage, and every other collider in the sphere is
 	                // skipped.
-	                if ( meTag == "Player" || meTag == "CPU" || meTag == "Me" )
+	                if ( hitTag == "Player" || hitTag == "CPU" || hitTag == "Me" )
 	                {
 	                    Vector3 closestPoint = hitColliders[ i ].ClosestPointOnBounds(point);
 	
@@ -75,13 +75,13 @@ public class BombLogic : MonoBehaviour
 	                	
 	                	// "Player" and "Me" both use PlayerDamageControl and are flagged as a
 	                	// direct hit; CPU targets are not.
-	                	if ( meTag == "Player" || meTag == "Me" )
+	                	if ( hitTag == "Player" || hitTag == "Me" )
 	                    {
 	                        PlayerDamageControl armourer = hitColliders[i].transform.gameObject.GetComponent<PlayerDamageControl>();
 	                        
 	                        if ( armourer ) armourer.ApplyingDamage( Mathf.RoundToInt( hitPoints ) , bombNames , true );
 	                    }
-	                    else if ( meTag == "CPU" )
+	                    else if ( hitTag == "CPU" )
 	                    {
 	                        CPUDamageControl armourerCPU = hitColliders[i].transform.gameObject.GetComponent<CPUDamageControl>();
 	                        

@@ -100,9 +100,9 @@ public class BomberCommandLogic : MonoBehaviour
                        			// PickDirection throws if no "bomberWP" objects were found at
                        			// Awake.
                        			Transform startSpot = PickDirection();
-                        		Transform xx = Network.Instantiate( bomber 
+                        		Transform newBomber = Network.Instantiate( bomber 
 										,  startSpot.position , startSpot.rotation , 0  ) as Transform;
-           						xx.name = "mrBomber";
+           						newBomber.name = "mrBomber";
                        
                         // only so many...
                         totalBomberSorties -= 1;

@@ -13,7 +13,7 @@ public class BomberDamageControl : MonoBehaviour
     // ruh roh - bomb range and damage points of an explosion
     private float explosionRadius = 120.0f;
     private float explosionDamage = 100.0f;
-    private string meTag;
+    private string hitTag;
    
     private Collider hit;
     private float hitPoints;
@@ -96,9 +96,9 @@ public class BomberDamageControl : MonoBehaviour
 			
             for ( int i = 0 ; i < hitColliders.Length ; ++i )
             {
-            	meTag = hitColliders[i].transform.tag;
+            	hitTag = hitColliders[i].transform.tag;
             	
-                if ( meTag == "Player" || meTag == "CPU" || meTag == "Me")
+                if ( hitTag == "Player" || hitTag == "CPU" || hitTag == "Me")
                 {
                     closestPoint = hitColliders[ i ].ClosestPointOnBounds(pos);
 
@@ -112,13 +112,13 @@ public class BomberDamageControl : MonoBehaviour
                 	hitPoints = Mathf.Round( hitPoints );
                 	
                 	// player or the master AI armour script
-                	if ( meTag == "Player" || meTag == "Me")
+                	if ( hitTag == "Player" || hitTag == "Me")
                     {
                         enemyArmourer = hitColliders[i].transform.gameObject.GetComponent<PlayerDamageControl>();
 
                         if ( enemyArmourer )  enemyArmourer.ApplyingDamageDumb( Mathf.RoundToInt( Mathf.Round( hitPoints ) ) ,  myNames );
                     }
-                    else if ( meTag == "CPU" )
+                    else if ( hitTag == "CPU" )
                     {
                         enemyArmourerCPU = hitColliders[i].transform.gameObject.GetComponent<CPUDamageControl>();
 

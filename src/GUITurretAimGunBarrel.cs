@@ -26,26 +26,25 @@ public class GUITurretAimGunBarrel : UnityEngine.MonoBehaviour
 	//move the gun barrel up and down
 	public void PitchMe(object pitchDir)
     {
-	    object direction = pitchDir;
-	    if(object.Equals(direction, "up")){
-		    float cR;
-	        cR = this.pSpeed * UnityEngine.Time.deltaTime;
-            cR /= 2;
+	    if(object.Equals(pitchDir, "up")){
+		    float pitchStep;
+	        pitchStep = this.pSpeed * UnityEngine.Time.deltaTime;
+            pitchStep /= 2;
 		    // Raising the barrel stops short of 0, so currentAngle stays negative.
-		    if(this.currentAngle < 0 && this.currentAngle + cR < 0){
-			    this.currentAngle += cR;
-			    this.transform.Rotate(UnityEngine.Vector3.right * cR);
+		    if(this.currentAngle < 0 && this.currentAngle + pitchStep < 0){
+			    this.currentAngle += pitchStep;
+			    this.transform.Rotate(UnityEngine.Vector3.right * pitchStep);
 		    }
 	    }
-	    else if(object.Equals(direction, "down")){
-		    float cR;
+	    else if(object.Equals(pitchDir, "down")){
+		    float pitchStep;
 	        // At pSpeed 40 the barrel turns 20 degrees per second.
-	        cR = this.pSpeed * (1 * -1) * UnityEngine.Time.deltaTime;
-            cR /= 2;
+	        pitchStep = this.pSpeed * -1 * UnityEngine.Time.deltaTime;
+            pitchStep /= 2;
 		    // The check happens before the step, so the angle can overshoot -80 by one step.
 		    if(this.currentAngle > -80){
-			    this.currentAngle += cR;
-			    this.transform.Rotate(UnityEngine.Vector3.right * cR);
+			    this.currentAngle += pitchStep;
+			    this.transform.Rotate(UnityEngine.Vector3.right * pitchStep);
 		    }
 	    }
 	}

@@ -32,7 +32,7 @@ public class SideCameraLogic : MonoBehaviour
 		}
 	}
 
-	public void StartAnimatedCameraMove(float trackSpd, Transform p1)
+	public void StartAnimatedCameraMove(float trackSpd, Transform finishSpot)
 	{
 		camera.enabled = true;
 		trackSpeed = trackSpd;
@@ -40,7 +40,7 @@ public class SideCameraLogic : MonoBehaviour
 		// rather than from a fixed origin.
 		lastTrackingPosition = transform;
 		startPos = transform;
-		trackingPosition = p1;
+		trackingPosition = finishSpot;
 		startFollow = true;
 	}
 
