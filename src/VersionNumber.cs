@@ -46,7 +46,7 @@ public class VersionNumber : MonoBehaviour
 		if (download)
 		{
 			// The button sits one row below the label, with the same width and height.
-			if (GUI.Button (new Rect(versionPosRect.x, versionPosRect.y + 20, versionPosRect.width, versionPosRect.height), "New version (v" + ver + ") available - Click here to download", "title"))
+			if (GUI.Button (new Rect(versionPosRect.x, versionPosRect.y + versionPosRect.height, versionPosRect.width, versionPosRect.height), "New version (v" + ver + ") available - Click here to download", "title"))
 				Application.OpenURL("http://games.turretwars.example/tw_mp.aspx");
 		}
 		
